@@ -1,0 +1,183 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Net;
+using System.IO;
+using System.Web.Script.Serialization;
+using System.Threading;
+
+
+namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
+{
+    /// <summary>
+    /// Fetches the signup pitch with an async request that the calling thread waits on. All calls
+    /// share this one static event, so calls must not overlap, or one call could reset or release
+    /// another's wait.
+    /// </summary>
+    public static class SignupPitchHelper
+    {
+        public const string myCFSignupURL = "https://www.mycarfax.com/account/pitch";
+        public const string Method = "POST"; // Set Method to POST
+        public static ManualResetEvent allDone = new ManualResetEvent(false);
+        private const int BUFFER_SIZE = 4096;
+
+        public static SignupPitchResponse GetPitch(string providerId, string locationId)
+        {
+            String result = String.Empty;
+            string serviceAddress = myCFSignupURL;
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(serviceAddress);
+            webRequest.ContentType = "application/json";
+            webRequest.Method = SignupPitchHelper.Method;
+
+            string test;
+            using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+            {
+                // The anonymous object's property names become the JSON keys providerId and
+                // locationId.
+                test = new JavaScriptSerializer().Serialize(new { providerId = providerId, locationId = locationId }); // This has to match the service attribute
+                streamWriter.Write(test);
+            }
+
+            RequestState state = new RequestState();
+            state.Request = webRequest; // A request object that stores requests and response parameters
+
+            // Reset before starting, so a signal left over from the previous call cannot release
+            // WaitOne early.
+            allDone.Reset();
+            IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
+
+            // Blocks the calling thread until ReadCallBack reaches end of stream and sets the
+            // event.
+            allDone.WaitOne();
+            result = state.RequestData.ToString();
+            try
+            {
+                JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
+                // Any failure in parsing or cleaning the body, including a null bullet entry,
+                // returns null instead of throwing.
+                SignupPitchResponse VehicleIDres = jsonSerializer.Deserialize<SignupPitchResponse>(result);
+
+                if (VehicleIDres != null)
+                    if (VehicleIDres.message != null)
+                        if (VehicleIDres.message.bullets != null)
+                        {
+                            for (int i = 0; i < VehicleIDres.message.bullets.Length; i++)
+                            {
+                                // The body is decoded as ASCII, which turns each non-ASCII byte
+                                // into '?'. A three-byte UTF-8 apostrophe therefore arrives as
+                                // "???", and this restores "'s".
+                                VehicleIDres.message.bullets[i] = VehicleIDres.message.bullets[i].Replace("???s", "'s").Trim();
+                            }
+                        }
+
+                return VehicleIDres;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+
+        private static void RespCallback(IAsyncResult ar)
+        {
+            RequestState rs = (RequestState)ar.AsyncState;
+            WebRequest req = rs.Request;
+            WebResponse resp = req.EndGetResponse(ar);
+            Stream ResponseStream = resp.GetResponseStream();
+
+            rs.ResponseStream = ResponseStream;
+            IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+        }
+
+        private static void ReadCallBack(IAsyncResult asyncResult)
+        {
+            RequestState myRequestState = (RequestState)asyncResult.AsyncState;
+            Stream responseStream = myRequestState.ResponseStream;
+
+            int read = responseStream.EndRead(asyncResult);
+            if (read > 0)
+            {
+                Char[] charBuffer = new Char[BUFFER_SIZE];
+
+                int len = myRequestState.StreamDecode.GetChars(myRequestState.BufferRead, 0, read, charBuffer, 0);
+                String str = new String(charBuffer, 0, len);
+
+                // ASCII is one byte per character, so decoding each chunk on its own cannot split
+                // a character across reads.
+                myRequestState.RequestData.Append(Encoding.ASCII.GetString(myRequestState.BufferRead, 0, read));
+
+                // Later reads ask for BUFFER_SIZE bytes, so BufferRead must hold at least 4096
+                // bytes.
+                IAsyncResult theResponse = responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
+            }
+            else
+            {
+                if (myRequestState.RequestData.Length > 0)
+                {
+                    string strContent = myRequestState.RequestData.ToString();
+                }
+
+                responseStream.Close();
+                // Signalled only once a read returns 0 bytes, after the whole body is in
+                // RequestData.
+                allDone.Set();
+            }
+        }
+    }
+
+    public class SignupPitchRequest
+    {
+        private string _providerId;
+        public string providerId
+        {
+            get { return _providerId; }
+            set { _providerId = value; }
+        }
+      
+        private string _locationId;
+       
+        public string locationId
+        {
+            get { return _locationId; }
+            set { _locationId = value; }
+        }
+    }
+
+    /// <summary>
+    /// JSON keys missing from the reply leave the matching properties null, which GetPitch checks
+    /// before cleaning the bullets.
+    /// </summary>
+    public class SignupPitchResponse
+    {
+        public class Message2
+        {
+            private string _intro;
+            public string intro
+            {
+                get { return _intro; }
+                set { _intro = value; }
+            }
+            private string[] _bullets;
+            public string[] bullets
+            {
+                get { return _bullets; }
+                set { _bullets = value; }
+            }
+            private string _outro;
+            public string outro
+            {
+                get { return _outro; }
+                set { _outro = value; }
+            }
+
+        }
+
+        private Message2 _message;
+        public Message2 message
+        {
+            get { return _message; }
+            set { _message = value; }
+        }
+
+    }
+}
