@@ -86,7 +86,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
 
                 XmlDocument myReturnDoc = new XmlDocument();
-                string strURL = "https://quickvin.carfax.com/1";
+                string strURL = ThirdPartyHelper.ServiceUrl("https://quickvin.carfax.com/1");
                 myReturnDoc = PostXMLTransaction(strURL, xmlDoc);
 
                 if (myReturnDoc != null)

@@ -24,7 +24,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         public static SignupPitchResponse GetPitch(string providerId, string locationId)
         {
             String result = String.Empty;
-            string serviceAddress = myCFSignupURL;
+            string serviceAddress = ThirdPartyHelper.ServiceUrl(myCFSignupURL);
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(serviceAddress);
             webRequest.ContentType = "application/json";
             webRequest.Method = SignupPitchHelper.Method;

@@ -30,6 +30,18 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         }
 
         /// <summary>
+        /// When the environment setting QUICKVIN_SERVICE_URL is set, the address keeps its path and
+        /// takes that setting's scheme, host and port; otherwise it is returned as it is.
+        /// </summary>
+        public static string ServiceUrl(string address)
+        {
+            string service = Environment.GetEnvironmentVariable("QUICKVIN_SERVICE_URL");
+            if (string.IsNullOrEmpty(service))
+                return address;
+            return service.TrimEnd('/') + new Uri(address).AbsolutePath;
+        }
+
+        /// <summary>
         /// Opens the form modally only when an installation key exists; otherwise it shows the
         /// register prompt. Always returns false.
         /// </summary>

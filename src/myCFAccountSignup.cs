@@ -26,7 +26,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         {
             string result = "";
             
-            string url = "https://beta.mycarfax.com/account/enroll";
+            string url = ThirdPartyHelper.ServiceUrl("https://beta.mycarfax.com/account/enroll");
 
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.ContentType = "application/json";

@@ -19,7 +19,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         public static EnrollStatus State(string CustomerEmail, string CustomerVIN, string locationId)
         {
             string result = string.Empty;
-            string serviceAddress = "https://beta.mycarfax.com/account/state";
+            string serviceAddress = ThirdPartyHelper.ServiceUrl("https://beta.mycarfax.com/account/state");
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(serviceAddress);
             webRequest.ContentType = "application/json";
             webRequest.Method = "POST"; // Set Method to POST

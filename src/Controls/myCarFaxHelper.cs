@@ -44,7 +44,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         public static ServiceHistoryCheck FindVehicle(string Plate, string State, string VIN, string locationId)
         {
             String result = String.Empty;
-            string serviceAddress = "https://servicesocket.carfax.com/data/1";
+            string serviceAddress = ThirdPartyHelper.ServiceUrl("https://servicesocket.carfax.com/data/1");
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(serviceAddress);
             webRequest.ContentType = "application/json";
             webRequest.Method = "POST"; // Set Method to POST
