@@ -30,12 +30,20 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             webRequest.Method = SignupPitchHelper.Method;
 
             string test;
-            using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+            try
             {
-                // The anonymous object's property names become the JSON keys providerId and
-                // locationId.
-                test = new JavaScriptSerializer().Serialize(new { providerId = providerId, locationId = locationId }); // This has to match the service attribute
-                streamWriter.Write(test);
+                using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
+                {
+                    // The anonymous object's property names become the JSON keys providerId and
+                    // locationId.
+                    test = new JavaScriptSerializer().Serialize(new { providerId = providerId, locationId = locationId }); // This has to match the service attribute
+                    streamWriter.Write(test);
+                }
+            }
+            catch (WebException)
+            {
+                // The service can't be reached: no pitch, as for a reply that can't be read.
+                return null;
             }
 
             RequestState state = new RequestState();
@@ -46,8 +54,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             allDone.Reset();
             IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
 
-            // Blocks the calling thread until ReadCallBack reaches end of stream and sets the
-            // event.
+            // Blocks the calling thread until ReadCallBack reaches end of stream, or a callback
+            // fails, and sets the event.
             allDone.WaitOne();
             result = state.RequestData.ToString();
             try
@@ -63,9 +71,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                         {
                             for (int i = 0; i < VehicleIDres.message.bullets.Length; i++)
                             {
-                                // The body is decoded as ASCII, which turns each non-ASCII byte
-                                // into '?'. A three-byte UTF-8 apostrophe therefore arrives as
-                                // "???", and this restores "'s".
+                                // "???s" is the form a UTF-8 apostrophe took when the reply
+                                // was decoded as ASCII; this restores "'s".
                                 VehicleIDres.message.bullets[i] = VehicleIDres.message.bullets[i].Replace("???s", "'s").Trim();
                             }
                         }
@@ -80,13 +87,21 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
         private static void RespCallback(IAsyncResult ar)
         {
-            RequestState rs = (RequestState)ar.AsyncState;
-            WebRequest req = rs.Request;
-            WebResponse resp = req.EndGetResponse(ar);
-            Stream ResponseStream = resp.GetResponseStream();
+            try
+            {
+                RequestState rs = (RequestState)ar.AsyncState;
+                WebRequest req = rs.Request;
+                WebResponse resp = req.EndGetResponse(ar);
+                Stream ResponseStream = resp.GetResponseStream();
 
-            rs.ResponseStream = ResponseStream;
-            IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+                rs.ResponseStream = ResponseStream;
+                IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+            }
+            catch (Exception)
+            {
+                // An error status or a failed connection releases GetPitch with no data.
+                allDone.Set();
+            }
         }
 
         private static void ReadCallBack(IAsyncResult asyncResult)
@@ -94,17 +109,28 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             RequestState myRequestState = (RequestState)asyncResult.AsyncState;
             Stream responseStream = myRequestState.ResponseStream;
 
-            int read = responseStream.EndRead(asyncResult);
+            int read;
+            try
+            {
+                read = responseStream.EndRead(asyncResult);
+            }
+            catch (Exception)
+            {
+                // A connection lost partway through the body releases GetPitch, whose parse of
+                // the part read fails.
+                allDone.Set();
+                return;
+            }
             if (read > 0)
             {
                 Char[] charBuffer = new Char[BUFFER_SIZE];
 
+                // The UTF-8 decoder keeps a character that is split across reads until its last
+                // byte arrives.
                 int len = myRequestState.StreamDecode.GetChars(myRequestState.BufferRead, 0, read, charBuffer, 0);
                 String str = new String(charBuffer, 0, len);
 
-                // ASCII is one byte per character, so decoding each chunk on its own cannot split
-                // a character across reads.
-                myRequestState.RequestData.Append(Encoding.ASCII.GetString(myRequestState.BufferRead, 0, read));
+                myRequestState.RequestData.Append(str);
 
                 // Later reads ask for BUFFER_SIZE bytes, so BufferRead must hold at least 4096
                 // bytes.

@@ -47,7 +47,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             IAsyncResult asyncResult = request.BeginGetResponse(new AsyncCallback(RespCallback), rs);
 
             // Released either by RespCallback on any exception or by ReadCallBack at end of
-            // stream. On failure RequestData holds only what was read, which may be nothing.
+            // stream or on a lost connection. On failure RequestData is empty.
             allDone.WaitOne(); // block
 
             result = rs.RequestData.ToString();
@@ -93,15 +93,26 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         }
 
         /// <summary>
-        /// Reads in BUFFER_SIZE (4096 byte) chunks and appends each as ASCII. A zero-byte read
-        /// marks the end: it closes the stream and releases Enroll.
+        /// Reads in BUFFER_SIZE (4096 byte) chunks and appends each as UTF-8. A zero-byte read
+        /// marks the end: it closes the stream and releases Enroll. A connection lost partway
+        /// drops what was read and releases Enroll with no data.
         /// </summary>
         private static void ReadCallBack(IAsyncResult asyncResult)
         {
             RequestState rs = (RequestState)asyncResult.AsyncState;
             // retrieve the stream 
             Stream ResponseStream = rs.ResponseStream;
-            int read = ResponseStream.EndRead(asyncResult);
+            int read;
+            try
+            {
+                read = ResponseStream.EndRead(asyncResult);
+            }
+            catch (System.Exception)
+            {
+                rs.RequestData.Clear();
+                allDone.Set();
+                return;
+            }
 
             if (read > 0)
             {
@@ -109,7 +120,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 int len = rs.StreamDecode.GetChars(rs.BufferRead, 0, read, chararray, 0);
                 String strTemp = new String(chararray, 0, len);
 
-                rs.RequestData.Append(Encoding.ASCII.GetString(rs.BufferRead, 0, read));
+                rs.RequestData.Append(strTemp);
                 IAsyncResult ar = ResponseStream.BeginRead(rs.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), rs);
             }
             else

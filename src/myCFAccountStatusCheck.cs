@@ -42,8 +42,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             allDone.Reset();
             IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
 
-            // Released either at end of stream or by RespCallback when the response fails. In the
-            // failure case RequestData is still empty.
+            // Released either at end of stream or when the response or its reading fails. In the
+            // failure case RequestData is empty.
             allDone.WaitOne();
 
             result = state.RequestData.ToString();
@@ -79,7 +79,18 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             RequestState myRequestState = (RequestState)asyncResult.AsyncState;
             Stream responseStream = myRequestState.ResponseStream;
 
-            int read = responseStream.EndRead(asyncResult);
+            int read;
+            try
+            {
+                read = responseStream.EndRead(asyncResult);
+            }
+            catch (Exception)
+            {
+                // A connection lost partway through the body releases State with no data.
+                myRequestState.RequestData.Clear();
+                allDone.Set();
+                return;
+            }
             if (read > 0)
             {
                 Char[] charBuffer = new Char[BUFFER_SIZE];
@@ -87,7 +98,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 int len = myRequestState.StreamDecode.GetChars(myRequestState.BufferRead, 0, read, charBuffer, 0);
                 String str = new String(charBuffer, 0, len);
 
-                myRequestState.RequestData.Append(Encoding.ASCII.GetString(myRequestState.BufferRead, 0, read));
+                myRequestState.RequestData.Append(str);
 
                 IAsyncResult theResponse = responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
             }

@@ -56,7 +56,7 @@ namespace QuickVIN.Tests
                 Assert.True(Showing(form, "ucSignup1"));
                 string pitch = StandIn.Text(signup, "lblPitch");
                 Assert.StartsWith("Keep this vehicle's service history", pitch);
-                Assert.Contains("See your vehicle's service history in one place", pitch);
+                Assert.Contains("See your vehicle’s service history in one place", pitch);
                 Assert.Contains("1FTFW1ET5DFC10312", StandIn.Text(signup, "lblCustomer"));
                 Assert.StartsWith("New customer", StandIn.Text(signup, "lblCase"));
 
@@ -81,19 +81,38 @@ namespace QuickVIN.Tests
         }
 
         [Fact]
-        public void AFailedEnrolmentShowsItsMessageAndStaysOnTheSignupScreen()
+        public void WhenTheAccountServiceFailsTheFormOpensAndAFailedEnrolmentStaysOnTheSignupScreen()
         {
-            using (QuickVINForm form = StandIn.OpenForm())
+            string service = Environment.GetEnvironmentVariable("QUICKVIN_SERVICE_URL");
+            try
             {
-                UCLookup lookup = StandIn.Get<UCLookup>(form, "ucLookup1");
-                UCSignup signup = StandIn.Get<UCSignup>(form, "ucSignup1");
+                // An error status, then a port where nothing listens.
+                foreach (string failing in new[] { service + "/missing", "http://127.0.0.1:1" })
+                {
+                    Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", failing);
+                    using (QuickVINForm form = StandIn.OpenForm())
+                        Assert.Equal("", StandIn.Text(StandIn.Get<UCSignup>(form, "ucSignup1"), "lblPitch"));
+                }
 
-                StandIn.Get<TextBox>(lookup, "tbEmail").Text = "nocar@example.com";
-                StandIn.Click(lookup, "btnMyCarfax");
-                StandIn.Click(signup, "btnSignup");
+                Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", service);
+                using (QuickVINForm form = StandIn.OpenForm())
+                {
+                    UCSignup signup = StandIn.Get<UCSignup>(form, "ucSignup1");
+                    UCLookup lookup = StandIn.Find(form, "ABC1234", "WI", "");
+                    StandIn.Get<TextBox>(lookup, "tbEmail").Text = "driver@example.com";
 
-                Assert.True(Showing(form, "ucSignup1"));
-                Assert.Equal("The VIN must be 17 characters long.", StandIn.Text(signup, "lblError"));
+                    Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", StandIn.DroppingServer());
+                    StandIn.Click(lookup, "btnMyCarfax");
+                    Assert.StartsWith("New customer", StandIn.Text(signup, "lblCase"));
+                    StandIn.Click(signup, "btnSignup");
+
+                    Assert.True(Showing(form, "ucSignup1"));
+                    Assert.Equal("The sign-up got no answer.", StandIn.Text(signup, "lblError"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", service);
             }
         }
     }

@@ -3,6 +3,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using PELVEDEX.DataAcquisition.ThirdPartyLogic;
 using PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls;
@@ -44,6 +47,30 @@ namespace QuickVIN.Tests
         {
             listener.Stop();
             File.Delete(KeyFile);
+        }
+
+        /// <summary>
+        /// Starts a server that answers each request with the start of a JSON reply and then
+        /// closes the connection, and returns its address.
+        /// </summary>
+        public static string DroppingServer()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            new Thread(() =>
+            {
+                while (true)
+                    using (Socket client = server.AcceptSocket())
+                    {
+                        byte[] buffer = new byte[8192];
+                        string request = "";
+                        while (!Regex.IsMatch(request, @"\r\n\r\n[\s\S]*}$"))
+                            request += Encoding.ASCII.GetString(buffer, 0, client.Receive(buffer));
+                        client.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nTransfer-Encoding: chunked\r\n\r\n40\r\n{\"success\":"));
+                        Thread.Sleep(200);
+                    }
+            }) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port;
         }
 
         public static QuickVINForm OpenForm()
