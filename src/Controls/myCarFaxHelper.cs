@@ -56,8 +56,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
                 string test;
 
-                // A null VIN throws here, outside the try, rather than returning null. Both
-                // branches send the same body.
+                // A null VIN throws here, outside the try, rather than returning null. A VIN that
+                // is not 17 characters long is left out, and the plate and state are sent.
                 if (VIN.Length == 17)
                 {
                     test = new JavaScriptSerializer().Serialize(new { vin = VIN, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
@@ -66,7 +66,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                 }
                 else
                 {
-                    test = new JavaScriptSerializer().Serialize(new { vin = VIN, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
+                    test = new JavaScriptSerializer().Serialize(new { plate = Plate, state = State, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
 
                     streamWriter.Write(test); // This has to match the service attribute
                 }

@@ -194,12 +194,15 @@ namespace ServiceStub
         }
 
         /// <summary>
-        /// Request: {vin, customerNumber, locationId}. Null (a 404) for a VIN not in the data.
+        /// Request: {vin, customerNumber, locationId}, or {plate, state, customerNumber,
+        /// locationId}. Null (a 404) for a vehicle not in the data.
         /// </summary>
         private string ServiceHistory(string body)
         {
             string vin = Field(body, "vin").ToUpperInvariant();
-            Vehicle match = data.vehicles.FirstOrDefault(v => v.vin == vin);
+            string plate = Field(body, "plate").ToUpperInvariant();
+            string state = Field(body, "state").ToUpperInvariant();
+            Vehicle match = data.vehicles.FirstOrDefault(v => vin.Length > 0 ? v.vin == vin : v.plate == plate && v.state == state);
             if (match == null)
                 return null;
             Trim trim = match.trims[0];
