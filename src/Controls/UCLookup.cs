@@ -156,9 +156,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                     this.EnableControl(this.tbEngine);
                     this.EnableControl(this.tbVINResult);
 
-                    // Precondition: theLastResults must be set before entering this state.
-                    // SetFoundVehicleResults assigns it just before calling here.
-                    if (this.theLastResults.serviceHistory.numberOfServiceRecords > 0)
+                    // SetFoundVehicleResults assigns theLastResults just before calling here;
+                    // btnQuit_Click can reach this state without it.
+                    if (this.theLastResults != null && this.theLastResults.serviceHistory.numberOfServiceRecords > 0)
                         this.EnableControl(this.btnGetServiceHistory);
                     if (this.bEnableRecall)
                         this.EnableControl(this.btnOpenRecall);
@@ -167,7 +167,11 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                     {
                         this.tbLicensePlate.SelectAll();
                         this.tbLicensePlate.Focus();
+                        // Unhooked, so that clearing the box does not re-enter SetUIState and
+                        // rebuild the enable lists before they are applied.
+                        this.tbVIN.TextChanged -= new EventHandler(SearchVehicle_TextChanged);
                         this.tbVIN.Text = "";
+                        this.tbVIN.TextChanged += new EventHandler(SearchVehicle_TextChanged);
                     }
                     // When a plate was typed, the block above has already cleared tbVIN, so the
                     // VIN box gets focus only for VIN-only lookups.
@@ -224,10 +228,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         private void btnMyCarfax_Click(object sender, EventArgs e)
         {
             CFRecord temp = new CFRecord();
-            // Only the VIN goes into the record. The e-mail is passed as typed, without trimming.
+            // Only the VIN goes into the record. The e-mail is passed trimmed, as it was validated.
             temp.VIN = this.tbVINResult.Text;
         
-            this.OnComplete(this, new UCCompleteArgs(temp, tbEmail.Text, false));
+            this.OnComplete(this, new UCCompleteArgs(temp, tbEmail.Text.Trim(), false));
         }
 
         private void LogAWebServiceCall()
@@ -413,8 +417,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
             #endregion
 
             // The button image is swapped together with Enabled so it shows whether a sign-up is
-            // possible.
-            if (emailOk)
+            // possible, which needs a found vehicle as well.
+            if (emailOk && this.theLastResults != null && !string.IsNullOrEmpty(this.theLastResults.serviceHistory.vin))
             {
                 this.btnMyCarfax.Enabled = true;
                 this.btnMyCarfax.Image = global::PELVEDEX.DataAcquisition.ThirdPartyLogic.Properties.Resources.myCF_addCust30;

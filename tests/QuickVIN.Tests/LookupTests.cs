@@ -32,6 +32,12 @@ namespace QuickVIN.Tests
                 Clipboard.Clear();
                 StandIn.Click(lookup, "btnCopyVIN");
                 Assert.Equal("1HGCM82633A004352", Clipboard.GetText());
+
+                StandIn.Find(form, "ABC1234", "WI", "1HGCM82633A004352");
+                Assert.Equal("", StandIn.Text(lookup, "tbVIN"));
+                Assert.True(StandIn.Get<Control>(lookup, "btnCopyVIN").Enabled);
+                Assert.True(StandIn.Get<Control>(lookup, "btnGetServiceHistory").Enabled);
+                Assert.True(StandIn.Get<Control>(lookup, "btnOpenRecall").Enabled);
             }
         }
 
@@ -89,14 +95,15 @@ namespace QuickVIN.Tests
         }
 
         [Fact]
-        public void FindVehicleIsNullForAVinTheServiceDoesNotHold()
+        public void FindVehicleFindsByVinOrElseByPlateAndIsNullForAVinTheServiceDoesNotHold()
         {
             Assert.Null(myCarfaxHelper.FindVehicle("", "", "1HGCM82633A004353"));
             Assert.NotNull(myCarfaxHelper.FindVehicle("", "", "1HGCM82633A004352"));
+            Assert.Equal("1FTFW1ET5DFC10312", myCarfaxHelper.FindVehicle("TRK4455", "IL", "").serviceHistory.vin);
         }
 
         [Fact]
-        public void TheSignupButtonIsEnabledOnlyForAValidEmail()
+        public void TheSignupButtonIsEnabledOnlyForAValidEmailAndAFoundVehicle()
         {
             using (QuickVINForm form = StandIn.OpenForm())
             {
@@ -104,6 +111,13 @@ namespace QuickVIN.Tests
                 TextBox email = StandIn.Get<TextBox>(lookup, "tbEmail");
                 Button signup = StandIn.Get<Button>(lookup, "btnMyCarfax");
 
+                email.Text = "driver@example.com";
+                Assert.False(signup.Enabled);
+                StandIn.Find(form, "NOSUCH1", "WI", "");
+                email.Text = "driver@example.com ";
+                Assert.False(signup.Enabled);
+
+                StandIn.Find(form, "ABC1234", "WI", "");
                 email.Text = " driver@example.com ";
                 Assert.True(signup.Enabled);
                 email.Text = "driver.example.com";
