@@ -53,16 +53,16 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
          if (enabled == false)
          {
-            e.Graphics.FillRoundedRectangle(new SolidBrush(ForeColorDisabled), 0, 0, e.ClipRectangle.Width, e.ClipRectangle.Height, CornerRadius);         
+            using (SolidBrush brush = new SolidBrush(ForeColorDisabled)) e.Graphics.FillRoundedRectangle(brush, 0, 0, ClientSize.Width, ClientSize.Height, CornerRadius);         
          }
          else
          {
             if (pressed == true)
-               e.Graphics.FillRoundedRectangle(new SolidBrush(ForeColorPressed), 0, 0, e.ClipRectangle.Width, e.ClipRectangle.Height, CornerRadius);         
+               using (SolidBrush brush = new SolidBrush(ForeColorPressed)) e.Graphics.FillRoundedRectangle(brush, 0, 0, ClientSize.Width, ClientSize.Height, CornerRadius);         
             else if (FilledRect == true)
-               e.Graphics.FillRoundedRectangle(new SolidBrush(ForeColorEnabled), 0, 0, e.ClipRectangle.Width, e.ClipRectangle.Height, CornerRadius);         
+               using (SolidBrush brush = new SolidBrush(ForeColorEnabled)) e.Graphics.FillRoundedRectangle(brush, 0, 0, ClientSize.Width, ClientSize.Height, CornerRadius);         
             else
-               e.Graphics.DrawRoundedRectangle(new Pen(ForeColorDisabled), 0, 0, e.ClipRectangle.Width-1, e.ClipRectangle.Height-1, CornerRadius);         
+               using (Pen pen = new Pen(ForeColorDisabled)) e.Graphics.DrawRoundedRectangle(pen, 0, 0, ClientSize.Width-1, ClientSize.Height-1, CornerRadius);         
          }
 
          SizeF labelSize;
@@ -78,7 +78,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             else
              	xPos = 10.0f;
      
-            e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), xPos, (ClientSize.Height - labelSize.Height)/2.0f);
+            using (SolidBrush brush = new SolidBrush(ForeColor)) e.Graphics.DrawString(Text, Font, brush, xPos, (ClientSize.Height - labelSize.Height)/2.0f);
          }
                
          base.OnPaint(e);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls;
 using Xunit;
@@ -20,6 +21,15 @@ namespace QuickVIN.Tests
                 Assert.Equal(fill.ToArgb(), bitmap.GetPixel(50, 15).ToArgb());
                 Assert.Equal(fill.ToArgb(), bitmap.GetPixel(6, 1).ToArgb());
                 Assert.NotEqual(fill.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+                Assert.NotEqual(fill.ToArgb(), bitmap.GetPixel(99, 29).ToArgb());
+
+                // A paint of the right half alone still fills the whole button.
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(Color.White);
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { new PaintEventArgs(graphics, new Rectangle(50, 0, 50, 30)) });
+                }
+                Assert.Equal(fill.ToArgb(), bitmap.GetPixel(75, 15).ToArgb());
                 Assert.NotEqual(fill.ToArgb(), bitmap.GetPixel(99, 29).ToArgb());
             }
         }
