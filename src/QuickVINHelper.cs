@@ -64,13 +64,13 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 // state.
                 if (number.Length < 10)
                 {
-                    // The plate and state are wrapped in CDATA, so characters such as & or < in
-                    // user input don't make LoadXml fail.
+                    // The plate, state and VIN are wrapped in CDATA, so characters such as & or <
+                    // in user input don't make LoadXml fail.
                     licState = string.Format("<![CDATA[{0}]]>", state.Trim());
                     locNum = string.Format("<![CDATA[{0}]]>", number.Trim());
                 }
                 else
-                    licNum = number.Trim();
+                    licNum = string.Format("<![CDATA[{0}]]>", number.Trim());
 
                 curVIN = "<carfax-request>";
                 curVIN += string.Format("<license-plate>{0}</license-plate>", locNum);
