@@ -41,8 +41,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
         /// <summary>
         /// Returns an empty list when number or strLocationID is null or empty, when the post
-        /// returns null, or when the reply holds an error. strErrorMessage is assigned only when a
-        /// reply came back. NoMatchesFound runs for any empty result unless an error was parsed.
+        /// returns null, or when the reply holds an error. strErrorMessage is assigned when a reply
+        /// came back or the post failed. NoMatchesFound runs for any empty result unless an error
+        /// was parsed or the post failed.
         /// </summary>
         public List<CFRecord> QuickVin(string number, string state, string strLocationID, ref string strErrorMessage)
         {
@@ -130,6 +131,13 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                                 }
                             }
                     }
+                }
+                else
+                {
+                    // No reply: a network failure, a timeout or an error status.
+                    strErrorMessage = "The vehicle lookup service did not answer - Please try again.";
+                    ErrorMessage(strErrorMessage);
+                    bError = true;
                 }
             }
             if ((listCFRecods.Count < 1) && !bError)
