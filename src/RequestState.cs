@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -16,5 +17,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         public byte[] BufferRead = new byte[BUFFER_SIZE];
         public Decoder StreamDecode = Encoding.UTF8.GetDecoder();
         public StringBuilder RequestData = new StringBuilder();
+        // Why the response could not be had (an error status or no connection), or null.
+        public Exception Error;
     }
 }

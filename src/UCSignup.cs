@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Net;
 using System.Windows.Forms;
 using PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls;
 using PELVEDEX.DataAcquisition.ThirdPartyLogic.Properties;
@@ -69,7 +70,16 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             lblCustomer.Text = "E-mail: " + email.Trim() + Environment.NewLine + "VIN: " + record.VIN;
             lblError.Text = "";
 
-            EnrollStatus status = myCFAccountStatusCheck.State(email, record.VIN);
+            // When the account service fails, the case shown is a new customer's, under its error.
+            EnrollStatus status = null;
+            try
+            {
+                status = myCFAccountStatusCheck.State(email, record.VIN);
+            }
+            catch (WebException ex)
+            {
+                lblError.Text = ex.Message;
+            }
             if (status == null || !status.hasAccount)
                 ShowCase("New customer: sign up to keep this vehicle in myCarfax.", Resources.myCF_addCust250, Resources.myCF_addCust250_BG);
             else if (!status.hasVehicle)
@@ -87,7 +97,16 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
         private void btnSignup_Click(object sender, EventArgs e)
         {
-            EnrollResponse reply = myCFAccountSignup.Enroll(this.customerEmail, this.activeRecord.VIN);
+            EnrollResponse reply;
+            try
+            {
+                reply = myCFAccountSignup.Enroll(this.customerEmail, this.activeRecord.VIN);
+            }
+            catch (WebException ex)
+            {
+                lblError.Text = ex.Message;
+                return;
+            }
             if (reply != null && reply.success)
                 this.OnComplete(this, new UCCompleteArgs(this.activeRecord, this.customerEmail, false));
             else

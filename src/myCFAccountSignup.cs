@@ -47,8 +47,11 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             IAsyncResult asyncResult = request.BeginGetResponse(new AsyncCallback(RespCallback), rs);
 
             // Released either by RespCallback on any exception or by ReadCallBack at end of
-            // stream or on a lost connection. On failure RequestData is empty.
+            // stream or on a lost connection. On failure RequestData is empty, and a failure to
+            // get the response is thrown to the caller.
             allDone.WaitOne(); // block
+            if (rs.Error != null)
+                throw rs.Error;
 
             result = rs.RequestData.ToString();
 
@@ -68,7 +71,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
         /// <summary>
         /// Any failure to get the response, including an error status raised as WebException,
-        /// releases Enroll with no data.
+        /// releases Enroll with that exception.
         /// </summary>
         private static void RespCallback(IAsyncResult ar)
         {
@@ -86,8 +89,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 // begin the operation
                 IAsyncResult asyncResult = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                ((RequestState)ar.AsyncState).Error = ex;
                 allDone.Set();
             }
         }

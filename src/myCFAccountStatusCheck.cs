@@ -43,8 +43,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
 
             // Released either at end of stream or when the response or its reading fails. In the
-            // failure case RequestData is empty.
+            // failure case RequestData is empty, and a failure to get the response is thrown.
             allDone.WaitOne();
+            if (state.Error != null)
+                throw state.Error;
 
             result = state.RequestData.ToString();
             JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
@@ -69,7 +71,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             }
             catch (Exception ex)
             {
-                // Sets the event even on failure, so State does not wait forever.
+                // Sets the event even on failure, so State does not wait forever, and keeps the
+                // failure for State to throw.
+                ((RequestState)ar.AsyncState).Error = ex;
                 allDone.Set();
             }
         }

@@ -108,6 +108,23 @@ namespace QuickVIN.Tests
 
                     Assert.True(Showing(form, "ucSignup1"));
                     Assert.Equal("The sign-up got no answer.", StandIn.Text(signup, "lblError"));
+
+                    // An error status, then no connection: the account check and the sign-up show why.
+                    foreach (string failing in new[] { service + "/missing", "http://127.0.0.1:1" })
+                    {
+                        Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", service);
+                        StandIn.Click(signup, "btnCancel");
+                        StandIn.Find(form, "ABC1234", "WI", "");
+                        StandIn.Get<TextBox>(lookup, "tbEmail").Text = "driver@example.com";
+
+                        Environment.SetEnvironmentVariable("QUICKVIN_SERVICE_URL", failing);
+                        StandIn.Click(lookup, "btnMyCarfax");
+                        Assert.True(Showing(form, "ucSignup1"));
+                        Assert.NotEqual("", StandIn.Text(signup, "lblError"));
+                        StandIn.Click(signup, "btnSignup");
+                        Assert.True(Showing(form, "ucSignup1"));
+                        Assert.NotEqual("The sign-up got no answer.", StandIn.Text(signup, "lblError"));
+                    }
                 }
             }
             finally
