@@ -5,7 +5,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
     /// </summary>
     public class ServiceHistoryCheck
     {
-        public class ServiceHistory2
+        public class ServiceHistory
         {
             public string year { get; set; }
             public string make { get; set; }
@@ -16,6 +16,6 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             public int numberOfRecallRecords { get; set; }
         }
 
-        public ServiceHistory2 serviceHistory { get; set; }
+        public ServiceHistory serviceHistory { get; set; }
     }
 }

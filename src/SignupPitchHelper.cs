@@ -175,7 +175,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
     /// </summary>
     public class SignupPitchResponse
     {
-        public class Message2
+        public class Message
         {
             private string _intro;
             public string intro
@@ -198,8 +198,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
         }
 
-        private Message2 _message;
-        public Message2 message
+        private Message _message;
+        public Message message
         {
             get { return _message; }
             set { _message = value; }

@@ -325,7 +325,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         private void SetFoundVehicleResults()
         {
             ServiceHistoryCheck theFoundVehicle = new ServiceHistoryCheck();
-            theFoundVehicle.serviceHistory = new ServiceHistoryCheck.ServiceHistory2();
+            theFoundVehicle.serviceHistory = new ServiceHistoryCheck.ServiceHistory();
             theFoundVehicle.serviceHistory.year = "";
             theFoundVehicle.serviceHistory.make = "";
             theFoundVehicle.serviceHistory.model = "Vehicle not found.";
@@ -341,7 +341,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         private void SetFoundVehicleResults(CFRecord aRec)
         {
             ServiceHistoryCheck theFoundVehicle = new ServiceHistoryCheck();
-            theFoundVehicle.serviceHistory = new ServiceHistoryCheck.ServiceHistory2();
+            theFoundVehicle.serviceHistory = new ServiceHistoryCheck.ServiceHistory();
             theFoundVehicle.serviceHistory.year = aRec.Year;
             theFoundVehicle.serviceHistory.make = aRec.Make;
             theFoundVehicle.serviceHistory.model = aRec.Model;

@@ -31,7 +31,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
         public void PopulateHistory(ServiceHistoryCheck history, bool showRecall)
         {
-            ServiceHistoryCheck.ServiceHistory2 vehicle = history.serviceHistory;
+            ServiceHistoryCheck.ServiceHistory vehicle = history.serviceHistory;
             lblVehicle.Text = vehicle.year + " " + vehicle.make + " " + vehicle.model;
             lblVIN.Text = "VIN: " + vehicle.vin;
             if (showRecall)
