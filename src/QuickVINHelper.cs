@@ -47,7 +47,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         /// </summary>
         public List<CFRecord> QuickVin(string number, string state, string strLocationID, ref string strErrorMessage)
         {
-            List<CFRecord> listCFRecods = new List<CFRecord>();
+            List<CFRecord> listCFRecords = new List<CFRecord>();
 
             XmlDocument xmlDoc = new XmlDocument();
             string curVIN;
@@ -127,7 +127,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                                 {
                                     record = DataRowToRecord(dr, vin, htFound);
                                     if (record != null)
-                                        listCFRecods.Add(record);
+                                        listCFRecords.Add(record);
                                 }
                             }
                     }
@@ -140,10 +140,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                     bError = true;
                 }
             }
-            if ((listCFRecods.Count < 1) && !bError)
+            if ((listCFRecords.Count < 1) && !bError)
                 NoMatchesFound();
 
-            return listCFRecods;
+            return listCFRecords;
         }
 
         /// <summary>

@@ -9,23 +9,23 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
     /// </summary>
     public class ColorRoundRectButton : RoundRectControl
     {
-        public ColorRoundRectButton(int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectButton(int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Color ColorEnabled = Color.FromArgb(96, 149, 201);
             Color ColorDisabled = Color.FromArgb(224, 224, 224);
 
-            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
 
-        public ColorRoundRectButton(Color ColorEnabled, int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectButton(Color ColorEnabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Color ColorDisabled = Color.FromArgb(224, 224, 224);
-            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
         
-        public ColorRoundRectButton(Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectButton(Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
-            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
         
         /// <summary>
@@ -33,7 +33,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         /// parent's controls. ForeColor starts as the enabled text colour because the enabled field
         /// starts true.
         /// </summary>
-        private void Initialize (Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LableText, Control myParent)
+        private void Initialize (Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Parent = myParent;
             Bounds = new System.Drawing.Rectangle(x, y, width, height);
@@ -48,7 +48,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
             ForeColor = txtColorEnabled;
 
-            Text = LableText;
+            Text = LabelText;
             Font = new System.Drawing.Font("Arial", 10, System.Drawing.FontStyle.Bold);              
             BringToFront();
         }

@@ -9,26 +9,26 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
     /// </summary>
     public class ColorRoundRectText : RoundRectControl
     {
-        public ColorRoundRectText(int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectText(int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Color ColorEnabled = Color.White;
             Color ColorDisabled = Color.FromArgb(224, 224, 224);
 
-      		Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+      		Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
 
-        public ColorRoundRectText(Color ColorEnabled, int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectText(Color ColorEnabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Color ColorDisabled = Color.FromArgb(224, 224, 224);
-            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
         
-        public ColorRoundRectText(Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LableText, Control myParent)
+        public ColorRoundRectText(Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
-            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LableText, myParent);
+            Initialize(ColorEnabled, ColorDisabled, x, y, width, height, LabelText, myParent);
         }
         
-        private void Initialize (Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LableText, Control myParent)
+        private void Initialize (Color ColorEnabled, Color ColorDisabled, int x, int y, int width, int height, string LabelText, Control myParent)
         {
             Parent = myParent;
             Bounds = new System.Drawing.Rectangle(x, y, width, height);
@@ -45,7 +45,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
             ForeColor = txtColorEnabled;
 
-            Text = LableText;
+            Text = LabelText;
            	// The enabled field is still at its initial true here, so this always picks the
            	// regular font.
            	if (enabled == true)

@@ -45,7 +45,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
         private List<Control> dynamicControls;
         private List<Control> enabledControls;
-        private List<Control> diabledControls;
+        private List<Control> disabledControls;
         private ServiceHistoryCheck theLastResults;
         private int CurrentUIState;
         private bool bEnableRecall;
@@ -58,7 +58,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
             this.CurrentUIState = (int)UCLookup.UI.Initial;
             this.dynamicControls = new List<Control>();
             this.enabledControls = new List<Control>();
-            this.diabledControls = new List<Control>();
+            this.disabledControls = new List<Control>();
             InitializeComponent();
 
             // Layout is relative to this origin, with rows 40 px apart. For example, the VIN row
@@ -105,10 +105,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         private void SetUIState(int newUIState)
         {
             this.enabledControls.Clear();
-            this.diabledControls.Clear();
+            this.disabledControls.Clear();
             // Every dynamic control starts out disabled. EnableControl moves the ones a state
             // needs into enabledControls, so any control a case doesn't name ends up disabled.
-            this.diabledControls.AddRange(this.dynamicControls);
+            this.disabledControls.AddRange(this.dynamicControls);
 
             // Values from 0 to 4 pass. 4 matches no case, so every dynamic control is disabled and
             // the last results are kept.
@@ -195,16 +195,16 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
             {
                 c.Enabled = true;
             }
-            foreach (Control c in this.diabledControls)
+            foreach (Control c in this.disabledControls)
             {
                 c.Enabled = false;
             }
         }
 
-        private void EnableControl(Control btnFindVehicle)
+        private void EnableControl(Control control)
         {
-            this.enabledControls.Add(btnFindVehicle);
-            this.diabledControls.Remove(btnFindVehicle);
+            this.enabledControls.Add(control);
+            this.disabledControls.Remove(control);
         }
 
         private void btnCopyVIN_Click(object sender, EventArgs e)

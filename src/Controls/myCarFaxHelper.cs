@@ -26,7 +26,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
         }
 
         /// <summary>
-        /// Explcictly use the CARFOX locationId key
+        /// Explicitly use the CARFOX locationId key
         /// </summary>
         /// <param name="Plate"></param>
         /// <param name="State"></param>
