@@ -36,8 +36,8 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             this.ucSignupSuccess1.OnComplete += new Controls.UCSignupSuccess.UCComplete(this.ucSignupSuccess1_OnComplete);
             #endregion
             #region Debug
-            SignupPitchResponse r = SignupPitchHelper.GetPitch("YOUR_PRODUCT_DATA_ID", ThirdPartyHelper.GetInstallKey());
-            this.ucSignup1.PopulateControl(r, "test@ignore.com", "xxxxxxxxxxxxxxxxx");
+            SignupPitchResponse pitch = SignupPitchHelper.GetPitch("YOUR_PRODUCT_DATA_ID", ThirdPartyHelper.GetInstallKey());
+            this.ucSignup1.PopulateControl(pitch, "test@ignore.com", "xxxxxxxxxxxxxxxxx");
             #endregion
             SetUIState(0);
         }

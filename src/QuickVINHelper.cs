@@ -50,14 +50,14 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             List<CFRecord> listCFRecords = new List<CFRecord>();
 
             XmlDocument xmlDoc = new XmlDocument();
-            string curVIN;
+            string strRequest;
             bool bError = false;
 
             if (!string.IsNullOrEmpty(number) && !string.IsNullOrEmpty(strLocationID))
             {
-                string licNum = "";
+                string vinNum = "";
                 string licState = "";
-                string locNum = "";
+                string licPlate = "";
                 string strProdID = "YOUR_PRODUCT_DATA_ID";
 
                 // A value under 10 characters is treated as a plate and anything longer as a VIN.
@@ -68,22 +68,22 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                     // The plate, state and VIN are wrapped in CDATA, so characters such as & or <
                     // in user input don't make LoadXml fail.
                     licState = string.Format("<![CDATA[{0}]]>", state.Trim());
-                    locNum = string.Format("<![CDATA[{0}]]>", number.Trim());
+                    licPlate = string.Format("<![CDATA[{0}]]>", number.Trim());
                 }
                 else
-                    licNum = string.Format("<![CDATA[{0}]]>", number.Trim());
+                    vinNum = string.Format("<![CDATA[{0}]]>", number.Trim());
 
-                curVIN = "<carfax-request>";
-                curVIN += string.Format("<license-plate>{0}</license-plate>", locNum);
-                curVIN += string.Format("<state>{0}</state>", licState);
-                curVIN += string.Format("<vin>{0}</vin>", licNum);
-                curVIN += string.Format("<product-data-id>{0}</product-data-id>", strProdID);
-                curVIN += string.Format("<location-id>{0}</location-id>", strLocationID);
-                curVIN += string.Format("</carfax-request>");
+                strRequest = "<carfax-request>";
+                strRequest += string.Format("<license-plate>{0}</license-plate>", licPlate);
+                strRequest += string.Format("<state>{0}</state>", licState);
+                strRequest += string.Format("<vin>{0}</vin>", vinNum);
+                strRequest += string.Format("<product-data-id>{0}</product-data-id>", strProdID);
+                strRequest += string.Format("<location-id>{0}</location-id>", strLocationID);
+                strRequest += string.Format("</carfax-request>");
 
                 // LoadXml throws if the built string is not well-formed XML, and nothing here
                 // catches it.
-                xmlDoc.LoadXml(curVIN);
+                xmlDoc.LoadXml(strRequest);
 
 
                 XmlDocument myReturnDoc = new XmlDocument();

@@ -29,15 +29,15 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             webRequest.ContentType = "application/json";
             webRequest.Method = SignupPitchHelper.Method;
 
-            string test;
+            string json;
             try
             {
                 using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
                 {
                     // The anonymous object's property names become the JSON keys providerId and
                     // locationId.
-                    test = new JavaScriptSerializer().Serialize(new { providerId = providerId, locationId = locationId }); // This has to match the service attribute
-                    streamWriter.Write(test);
+                    json = new JavaScriptSerializer().Serialize(new { providerId = providerId, locationId = locationId }); // This has to match the service attribute
+                    streamWriter.Write(json);
                 }
             }
             catch (WebException)
@@ -63,21 +63,21 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
                 // Any failure in parsing or cleaning the body, including a null bullet entry,
                 // returns null instead of throwing.
-                SignupPitchResponse VehicleIDres = jsonSerializer.Deserialize<SignupPitchResponse>(result);
+                SignupPitchResponse pitch = jsonSerializer.Deserialize<SignupPitchResponse>(result);
 
-                if (VehicleIDres != null)
-                    if (VehicleIDres.message != null)
-                        if (VehicleIDres.message.bullets != null)
+                if (pitch != null)
+                    if (pitch.message != null)
+                        if (pitch.message.bullets != null)
                         {
-                            for (int i = 0; i < VehicleIDres.message.bullets.Length; i++)
+                            for (int i = 0; i < pitch.message.bullets.Length; i++)
                             {
                                 // "???s" is the form a UTF-8 apostrophe took when the reply
                                 // was decoded as ASCII; this restores "'s".
-                                VehicleIDres.message.bullets[i] = VehicleIDres.message.bullets[i].Replace("???s", "'s").Trim();
+                                pitch.message.bullets[i] = pitch.message.bullets[i].Replace("???s", "'s").Trim();
                             }
                         }
 
-                return VehicleIDres;
+                return pitch;
             }
             catch (Exception ex)
             {

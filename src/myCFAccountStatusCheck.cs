@@ -26,12 +26,12 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
             using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
             {
-                string test;
+                string json;
                 // The anonymous object's property names become the request JSON keys email,
                 // customerNumber, locationId and vin.
-                test = new JavaScriptSerializer().Serialize(new { email = CustomerEmail, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId, vin = CustomerVIN });
+                json = new JavaScriptSerializer().Serialize(new { email = CustomerEmail, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId, vin = CustomerVIN });
 
-                streamWriter.Write(test); // This has to match the service attribute
+                streamWriter.Write(json); // This has to match the service attribute
             }
 
 

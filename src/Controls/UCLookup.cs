@@ -227,11 +227,11 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
         private void btnMyCarfax_Click(object sender, EventArgs e)
         {
-            CFRecord temp = new CFRecord();
+            CFRecord record = new CFRecord();
             // Only the VIN goes into the record. The e-mail is passed trimmed, as it was validated.
-            temp.VIN = this.tbVINResult.Text;
+            record.VIN = this.tbVINResult.Text;
         
-            this.OnComplete(this, new UCCompleteArgs(temp, tbEmail.Text.Trim(), false));
+            this.OnComplete(this, new UCCompleteArgs(record, tbEmail.Text.Trim(), false));
         }
 
         private void LogAWebServiceCall()
@@ -292,10 +292,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                 {
                     //not sure why, but we need to call the service again
                     //so that it will detect whether this VIN has recalls
-                    ServiceHistoryCheck temp = myCarfaxHelper.FindVehicleGeneric(theLicensePlate, thePlateState, theResults[0].VIN);
+                    ServiceHistoryCheck history = myCarfaxHelper.FindVehicleGeneric(theLicensePlate, thePlateState, theResults[0].VIN);
                     //if this didn't work quickvin should...
-                    if (temp != null)
-                        this.SetFoundVehicleResults(temp);
+                    if (history != null)
+                        this.SetFoundVehicleResults(history);
                     else
                         this.SetFoundVehicleResults(theResults[0]);
                 }

@@ -54,21 +54,21 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
             using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
             {
 
-                string test;
+                string json;
 
                 // A null VIN throws here, outside the try, rather than returning null. A VIN that
                 // is not 17 characters long is left out, and the plate and state are sent.
                 if (VIN.Length == 17)
                 {
-                    test = new JavaScriptSerializer().Serialize(new { vin = VIN, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
+                    json = new JavaScriptSerializer().Serialize(new { vin = VIN, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
 
-                    streamWriter.Write(test); // This has to match the service attribute
+                    streamWriter.Write(json); // This has to match the service attribute
                 }
                 else
                 {
-                    test = new JavaScriptSerializer().Serialize(new { plate = Plate, state = State, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
+                    json = new JavaScriptSerializer().Serialize(new { plate = Plate, state = State, customerNumber = "YOUR_CUSTOMER_NUMBER", locationId = locationId });
 
-                    streamWriter.Write(test); // This has to match the service attribute
+                    streamWriter.Write(json); // This has to match the service attribute
                 }
             }
 
