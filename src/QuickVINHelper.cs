@@ -79,16 +79,15 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 strRequest += string.Format("<vin>{0}</vin>", vinNum);
                 strRequest += string.Format("<product-data-id>{0}</product-data-id>", strProdID);
                 strRequest += string.Format("<location-id>{0}</location-id>", strLocationID);
-                strRequest += string.Format("</carfax-request>");
+                strRequest += "</carfax-request>";
 
                 // LoadXml throws if the built string is not well-formed XML, and nothing here
                 // catches it.
                 xmlDoc.LoadXml(strRequest);
 
 
-                XmlDocument myReturnDoc = new XmlDocument();
                 string strURL = ThirdPartyHelper.ServiceUrl("https://quickvin.carfax.com/1");
-                myReturnDoc = PostXMLTransaction(strURL, xmlDoc);
+                XmlDocument myReturnDoc = PostXMLTransaction(strURL, xmlDoc);
 
                 if (myReturnDoc != null)
                 {
@@ -110,8 +109,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                             if (nodeList.Count > 0)
                             {
                                 //convert nodes into datatable for easy retrieval
-                                DataTable dt = new DataTable();
-                                dt = ConvertXmlNodeListToDataTable(nodeList);
+                                DataTable dt = ConvertXmlNodeListToDataTable(nodeList);
 
                                 nodeList = myReturnDoc.SelectNodes("/carfax-response/quickvinplus/vin-info/vin");
                                 string vin = "";
@@ -317,7 +315,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             foreach (XmlNode nd in xnl.Item(0).ChildNodes)
             {
                 columns++;
-                DataColumn Column = new DataColumn(nd.Name, System.Type.GetType("System.String"));
+                DataColumn Column = new DataColumn(nd.Name, typeof(string));
                 if (dt.Columns.Contains(nd.Name))
                 {
                     dt.Columns.Add(Column.ColumnName = Column.ColumnName + columns.ToString());  //'create a differentiator

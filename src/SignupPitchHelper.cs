@@ -52,7 +52,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             // Reset before starting, so a signal left over from the previous call cannot release
             // WaitOne early.
             allDone.Reset();
-            IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
 
             // Blocks the calling thread until ReadCallBack reaches end of stream, or a callback
             // fails, and sets the event.
@@ -79,7 +79,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
                 return pitch;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
@@ -95,7 +95,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 Stream ResponseStream = resp.GetResponseStream();
 
                 rs.ResponseStream = ResponseStream;
-                IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+                ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
             }
             catch (Exception)
             {
@@ -134,15 +134,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
                 // Later reads ask for BUFFER_SIZE bytes, so BufferRead must hold at least 4096
                 // bytes.
-                IAsyncResult theResponse = responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
+                responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
             }
             else
             {
-                if (myRequestState.RequestData.Length > 0)
-                {
-                    string strContent = myRequestState.RequestData.ToString();
-                }
-
                 responseStream.Close();
                 // Signalled only once a read returns 0 bytes, after the whole body is in
                 // RequestData.

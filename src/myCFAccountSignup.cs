@@ -44,7 +44,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             // Reset before BeginGetResponse so that a Set left over from an earlier call cannot
             // release this wait early.
             allDone.Reset();
-            IAsyncResult asyncResult = request.BeginGetResponse(new AsyncCallback(RespCallback), rs);
+            request.BeginGetResponse(new AsyncCallback(RespCallback), rs);
 
             // Released either by RespCallback on any exception or by ReadCallBack at end of
             // stream or on a lost connection. On failure RequestData is empty, and a failure to
@@ -56,9 +56,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             result = rs.RequestData.ToString();
 
             JavaScriptSerializer js = new JavaScriptSerializer();
-            EnrollResponse enroll = js.Deserialize<EnrollResponse>(result);
-
-            return enroll;
+            return js.Deserialize<EnrollResponse>(result);
         }
 
         /// <summary>
@@ -87,7 +85,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 rs.ResponseStream = ResponseStream;
 
                 // begin the operation
-                IAsyncResult asyncResult = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+                ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
             }
             catch (System.Exception ex)
             {
@@ -125,14 +123,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 String strTemp = new String(chararray, 0, len);
 
                 rs.RequestData.Append(strTemp);
-                IAsyncResult ar = ResponseStream.BeginRead(rs.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), rs);
+                ResponseStream.BeginRead(rs.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), rs);
             }
             else
             {
-                if (rs.RequestData.Length > 0)
-                {
-                    string strThePage = rs.RequestData.ToString();
-                }
                 // close down the stream
                 ResponseStream.Close();
                 allDone.Set();

@@ -40,7 +40,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
             // Reset first, so a signal left over from an earlier call cannot end the wait early.
             allDone.Reset();
-            IAsyncResult theResponse = webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
+            webRequest.BeginGetResponse(new AsyncCallback(RespCallback), state);
 
             // Released either at end of stream or when the response or its reading fails. In the
             // failure case RequestData is empty, and a failure to get the response is thrown.
@@ -51,10 +51,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
             result = state.RequestData.ToString();
             JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
             // Nothing is caught here, so a parse failure reaches the caller.
-            EnrollStatus tstcust = jsonSerializer.Deserialize<EnrollStatus>(result);
-
-
-            return tstcust;
+            return jsonSerializer.Deserialize<EnrollStatus>(result);
         }
 
         private static void RespCallback(IAsyncResult ar)
@@ -67,7 +64,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
                 Stream ResponseStream = resp.GetResponseStream();
 
                 rs.ResponseStream = ResponseStream;
-                IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+                ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
             }
             catch (Exception ex)
             {
@@ -104,15 +101,10 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
 
                 myRequestState.RequestData.Append(str);
 
-                IAsyncResult theResponse = responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
+                responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
             }
             else
             {
-                if (myRequestState.RequestData.Length > 0)
-                {
-                    string strContent = myRequestState.RequestData.ToString();
-                }
-
                 responseStream.Close();
                 allDone.Set();
             }

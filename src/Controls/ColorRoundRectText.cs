@@ -49,9 +49,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
            	// The enabled field is still at its initial true here, so this always picks the
            	// regular font.
            	if (enabled == true)
-              Font = new System.Drawing.Font("Arial", (float)10.5, System.Drawing.FontStyle.Regular);              
+              Font = new System.Drawing.Font("Arial", 10.5F, System.Drawing.FontStyle.Regular);              
             else
-              Font = new System.Drawing.Font("Arial", (float)10.5, System.Drawing.FontStyle.Bold);              
+              Font = new System.Drawing.Font("Arial", 10.5F, System.Drawing.FontStyle.Bold);              
               
             BringToFront();
         }

@@ -99,7 +99,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
             // Runs after all dynamic controls exist, because SetUIState sets their text and
             // Enabled.
-            SetUIState(0);
+            SetUIState((int)UI.Initial);
         }
 
         private void SetUIState(int newUIState)

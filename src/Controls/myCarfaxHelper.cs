@@ -84,8 +84,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                         resp.StatusCode,
                         resp.StatusDescription));
 
-                    Stream objStream;
-                    objStream = resp.GetResponseStream();
+                    Stream objStream = resp.GetResponseStream();
                     StreamReader objReader = new StreamReader(objStream);
                     result = objReader.ReadToEnd();
                 }
@@ -93,14 +92,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                 JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
                 // A body that is not valid JSON throws and is caught, so the caller cannot tell a
                 // failed request from a null result.
-                ServiceHistoryCheck VehicleIDres = jsonSerializer.Deserialize<ServiceHistoryCheck>(result);
-
-                if (VehicleIDres == null)
-                    return null;
-                else
-                    return VehicleIDres;
+                return jsonSerializer.Deserialize<ServiceHistoryCheck>(result);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
@@ -116,9 +110,9 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
                 Stream ResponseStream = resp.GetResponseStream();
 
                 rs.ResponseStream = ResponseStream;
-                IAsyncResult iarRead = ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
+                ResponseStream.BeginRead(rs.BufferRead, 0, rs.BufferRead.Length, new AsyncCallback(ReadCallBack), rs);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 allDone.Set();
             }
@@ -139,14 +133,12 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic.Controls
 
                 myRequestState.RequestData.Append(Encoding.ASCII.GetString(myRequestState.BufferRead, 0, read));
 
-                IAsyncResult theResponse = responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
+                responseStream.BeginRead(myRequestState.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), myRequestState);
             }
             else
             {
                 if (myRequestState.RequestData.Length > 0)
                 {
-                    string strContent = myRequestState.RequestData.ToString();
-
                     responseStream.Close();
                     allDone.Set();
                 }
