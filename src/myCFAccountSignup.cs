@@ -19,7 +19,7 @@ namespace PELVEDEX.DataAcquisition.ThirdPartyLogic
         /// time.
         /// </summary>
         public static ManualResetEvent allDone = new ManualResetEvent(false);
-        private const int BUFFER_SIZE = 0x1000;
+        private const int BUFFER_SIZE = 4096;
 
         #region "Enroll functions"
         public static EnrollResponse Enroll (string CustomerEmail, string CustomerVIN, string locationId)
